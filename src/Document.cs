@@ -659,4 +659,69 @@ namespace JalvoRia.VBReport
 			get { return (Image)this.image; }
 		}
 	}
+	/// <summary>
+	/// A document, known by the name it is made with.
+	/// </summary>
+	public class Document : DisposableBase
+	{
+		readonly string documentName;
+
+		/// <summary>
+		/// Create.
+		/// </summary>
+		public Document(string documentName)
+		{
+			this.documentName = documentName;
+		}
+
+		/// <summary>
+		/// Document name.
+		/// </summary>
+		public string DocumentName
+		{
+			get { return documentName; }
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			// A document holds no resource of its own.
+			disposed = true;
+		}
+	}
+	/// <summary>
+	/// Sheet name entry, ordered and searched by SortComparer and SearchComparer.
+	/// </summary>
+	public class SheetNameInfo
+	{
+		/// <summary>
+		/// Sheet name.
+		/// </summary>
+		public string sheetName;
+	}
+	/// <summary>
+	/// Text information.
+	/// </summary>
+	public class TextInfo
+	{
+	}
+	/// <summary>
+	/// Where the added parts go, in front of or behind the file name.
+	/// </summary>
+	public enum AddPosition
+	{
+		Before,
+		After
+	}
+	/// <summary>
+	/// Progress type.
+	/// </summary>
+	public enum ProgressType
+	{
+	}
+	/// <summary>
+	/// Error number.
+	/// </summary>
+	public enum ErrorNo
+	{
+	}
 }

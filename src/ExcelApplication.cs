@@ -7,6 +7,13 @@ using System.Collections.Generic;
 namespace JalvoRia.VBReport
 {
     /// <summary>
+    /// Excel's file format codes, as DefaultSaveFormat gives and takes them.
+    /// </summary>
+    public enum FileFormat
+    {
+    }
+
+    /// <summary>
     /// Represents the Excel class that wraps Microsoft Excel application.
     /// Functionality present in this class ideally corresponds to
     /// _Excel object model.
