@@ -479,9 +479,9 @@ namespace JalvoRia.VBReport
 			}
 			name += ext;
 
-			// The separator is fixed as a backslash; when dir is still null this yields a name
-			// starting with "\".
-			string outFile = dir + "\\" + name;
+			// The platform's directory separator joins them; when dir is still null this yields a
+			// name starting with that separator.
+			string outFile = dir + System.IO.Path.DirectorySeparatorChar + name;
 			return outFile;
 		}
 
