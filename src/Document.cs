@@ -479,9 +479,8 @@ namespace JalvoRia.VBReport
 			}
 			name += ext;
 
-			// The platform's directory separator joins them; when dir is still null this yields a
-			// name starting with that separator.
-			string outFile = dir + System.IO.Path.DirectorySeparatorChar + name;
+			// A base name without a folder (dir empty or null) keeps the name in the current folder.
+			string outFile = System.IO.Path.Combine(dir ?? "", name);
 			return outFile;
 		}
 

@@ -44,6 +44,7 @@ namespace JalvoRia.VBReport.Tests
 			Assert.Equal(Path.Combine(dir, "007.xlsx"), noName.GetFileName(baseFileName, "Sales.xls", 7, ".xls"));
 
 			Assert.Equal(Path.Combine(dir, "Sales_007.xls"), Numbered().GetFileName(Path.Combine(dir, "report"), "Sales.xls", 7, ".xls"));
+			Assert.Equal("Sales_007.xlsx", Numbered().GetFileName("report.xlsx", "Sales.xls", 7, ".xls"));
 
 			FormatFileName noSeparator = Numbered();
 			noSeparator.Separator = "";
