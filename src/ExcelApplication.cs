@@ -1457,7 +1457,7 @@ namespace JalvoRia.VBReport
 
 
         /// <summary>
-        /// Copies the specified worksheet before or after the given worksheet 
+        /// Copies the sheets of this collection before or after the given worksheet 
         /// </summary>
         /// <param name="worksheet">worksheet object</param>
         /// <param name="before">is the copy done before the current worksheet</param>
@@ -1470,18 +1470,20 @@ namespace JalvoRia.VBReport
             }
 
             string strBeforeAfter = before ? "Before" : "After";
+            // As in Worksheet.Copy, the reference sheet is bound by name to Excel's Before or After
+            // parameter.
+            string[] strargNames = { strBeforeAfter };
             // worksheet must be non-null.
             Object objRel = worksheet.GetObject();
-            Object[] oParam = new Object[2];
+            Object[] oParam = new Object[1];
             oParam[0] = objRel;
-            oParam[1] = strBeforeAfter;
-            Object bRet;
             try
             {
-                bRet = typeSheets.InvokeMember("Copy", BindingFlags.InvokeMethod, null, sheets, oParam);
+                typeSheets.InvokeMember("Copy", BindingFlags.InvokeMethod, null, sheets, oParam, null, null, strargNames);
             }
             catch { return false; }
-            return (bool)bRet;
+            // Excel's Copy returns nothing; getting here means it succeeded.
+            return true;
         }
 
 

@@ -21,16 +21,18 @@ namespace JalvoRia.VBReport.Tests
 			Worksheet report = sheets.Item("Report");
 			Worksheet data = sheets.Item(2);
 
+			Assert.True(sheets.Copy(data, false));
+			Assert.Equal(new[] { "Report", "Data", "Report (2)", "Data (2)" }, Names(sheets));
+
 			Worksheet added = sheets.Add();
 			Assert.Equal("Sheet1", added.Name);
 			Assert.Equal("Sheet1", workbook.ActiveSheet().Name);
 			Assert.True(report.Copy(data, true));
 			Assert.True(report.Copy(data, false));
-			Assert.True(sheets.Copy(data, true));
-			Assert.Equal(new[] { "Sheet1", "Report", "Report (2)", "Data (2)", "Data", "Report (3)" }, Names(sheets));
+			Assert.Equal(new[] { "Sheet1", "Report", "Report (3)", "Data", "Report (4)", "Report (2)", "Data (2)" }, Names(sheets));
 
 			Assert.True(added.Delete());
-			Assert.Equal(5, sheets.Count);
+			Assert.Equal(6, sheets.Count);
 			Assert.False(sheets.Delete());
 		}
 

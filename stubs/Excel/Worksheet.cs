@@ -55,12 +55,20 @@ namespace Excel
 			return sheet;
 		}
 
-		/// <summary>
-		/// Copies the sheet to just before or after itself, as position ("Before" or "After") says.
-		/// </summary>
-		public bool Copy(Worksheet sheet, string position)
+		// Excel's Copy copies every sheet of the collection, in order, to before or after the sheet
+		// given by name as Before or After; as on Worksheet, a method of one parameter stands for
+		// each. It returns nothing.
+		public void Copy(Worksheet Before)
 		{
-			return position == "Before" ? sheet.Copy(Before: sheet) : sheet.Copy(After: sheet);
+			foreach (Worksheet sheet in workbook.SheetList.ToArray())
+				sheet.CopyTo(Before, 0);
+		}
+
+		public void Copy(object After)
+		{
+			Worksheet next = (Worksheet)After;
+			foreach (Worksheet sheet in workbook.SheetList.ToArray())
+				next = sheet.CopyTo(next, 1);
 		}
 
 		/// <summary>
@@ -135,20 +143,25 @@ namespace Excel
 		// the two differ in the parameter's type only so that both can be declared.
 		public bool Copy(Worksheet Before)
 		{
-			return CopyTo(Before, 0);
+			CopyTo(Before, 0);
+			return true;
 		}
 
 		public bool Copy(object After)
 		{
-			return CopyTo((Worksheet)After, 1);
+			CopyTo((Worksheet)After, 1);
+			return true;
 		}
 
-		bool CopyTo(Worksheet next, int offset)
+		/// <summary>
+		/// Inserts a copy of the sheet at next's place plus offset, and returns the copy.
+		/// </summary>
+		internal Worksheet CopyTo(Worksheet next, int offset)
 		{
 			Worksheet copy = Workbook.Copy(this);
 			copy.Name = Unused(Name + " ({0})", 2, next.Workbook.SheetNames());
 			next.Workbook.Insert(next.Workbook.SheetList.IndexOf(next) + offset, copy);
-			return true;
+			return copy;
 		}
 
 		/// <summary>
