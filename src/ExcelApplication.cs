@@ -1103,10 +1103,9 @@ namespace JalvoRia.VBReport
 
             Object[] oParam = new Object[1];
             oParam[0] = fileName;
-            Object bRet = null;
             try
             {
-                bRet = typeWorkbook.InvokeMember("SaveAs",
+                typeWorkbook.InvokeMember("SaveAs",
                                             BindingFlags.InvokeMethod,
                                             null, workbook, oParam);
             }
@@ -1115,7 +1114,8 @@ namespace JalvoRia.VBReport
                 // Any exception from Excel is reported as false, not rethrown.
                 return false;
             }
-            return (bool)bRet;
+            // Excel's SaveAs returns nothing; getting here means it succeeded.
+            return true;
         }
 
         /// <summary>
@@ -1136,17 +1136,16 @@ namespace JalvoRia.VBReport
             // The second positional SaveAs argument is Excel's file format, so version must be a
             // file-format code.
             oParam[1] = version;
-            Object bRet = null;
             try
             {
-                bRet = typeWorkbook.InvokeMember("SaveAs", BindingFlags.InvokeMethod,
+                typeWorkbook.InvokeMember("SaveAs", BindingFlags.InvokeMethod,
                                             null, workbook, oParam);
             }
             catch
             {
                 return false;
             }
-            return (bool)bRet;
+            return true;
         }
 
 
@@ -1161,10 +1160,9 @@ namespace JalvoRia.VBReport
             {
                 return false;
             }
-            Object bRet;
             try
             {
-                bRet = typeWorkbook.InvokeMember("Save",
+                typeWorkbook.InvokeMember("Save",
                                         BindingFlags.InvokeMethod,
                                         null, workbook, null);
             }
@@ -1172,7 +1170,8 @@ namespace JalvoRia.VBReport
             {
                 return false;
             }
-            return (bool)bRet;
+            // Excel's Save returns nothing; getting here means it succeeded.
+            return true;
         }
 
 
@@ -1224,10 +1223,12 @@ namespace JalvoRia.VBReport
 
 
             Object[] oParam = { saveChanges };
-            // No try/catch here. An exception from Excel reaches the caller.
-            return (bool)typeWorkbook.InvokeMember("Close",
+            // No try/catch here. An exception from Excel reaches the caller; Excel's Close
+            // returns nothing.
+            typeWorkbook.InvokeMember("Close",
                                         BindingFlags.InvokeMethod,
                                         null, workbook, oParam);
+            return true;
         }
 
 

@@ -118,29 +118,32 @@ namespace Excel
 		[JsonIgnore]
 		public Worksheet ActiveSheet { get; internal set; }
 
-		public bool SaveAs(string fileName)
+		/// <summary>
+		/// Writes the workbook to fileName; like Excel's, it returns nothing.
+		/// </summary>
+		public void SaveAs(string fileName)
 		{
 			File.WriteAllText(fileName, Write(this));
 			FullName = Path.GetFullPath(fileName);
-			return true;
 		}
 
 		/// <summary>
 		/// The stand-in writes its one file form whatever the format code is.
 		/// </summary>
-		public bool SaveAs(string fileName, int fileFormat)
+		public void SaveAs(string fileName, int fileFormat)
 		{
-			return SaveAs(fileName);
+			SaveAs(fileName);
 		}
 
 		/// <summary>
-		/// Saves to the file the workbook came from; one that never had a file throws.
+		/// Saves to the file the workbook came from; one that never had a file throws. Like Excel's,
+		/// it returns nothing.
 		/// </summary>
-		public bool Save()
+		public void Save()
 		{
 			if (FullName == null)
 				throw new InvalidOperationException("The workbook has no file yet: use SaveAs.");
-			return SaveAs(FullName);
+			SaveAs(FullName);
 		}
 
 		public bool PrintOut(int from, int to, int copies, bool preview, string printerName)
@@ -148,12 +151,14 @@ namespace Excel
 			return Application.Print(SheetList, from, to, copies, preview, printerName);
 		}
 
-		public bool Close(bool saveChanges)
+		/// <summary>
+		/// Closes the workbook; like Excel's, it returns nothing.
+		/// </summary>
+		public void Close(bool saveChanges)
 		{
 			if (saveChanges)
 				Save();
 			Application.Workbooks.Remove(this);
-			return true;
 		}
 
 		internal void Insert(int index, Worksheet sheet)
