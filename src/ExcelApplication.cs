@@ -2136,7 +2136,8 @@ namespace JalvoRia.VBReport
             Object[] oParam = new Object[1];
             oParam[0] = newName;
             // No try/catch. A duplicate name or another failure from Excel reaches the caller.
-            return (bool)typeStyles.InvokeMember("Add", BindingFlags.InvokeMethod, null, styles, oParam);
+            // Excel returns the new style.
+            return typeStyles.InvokeMember("Add", BindingFlags.InvokeMethod, null, styles, oParam) != null;
         }
 
 

@@ -61,14 +61,14 @@ namespace Excel
 		}
 
 		/// <summary>
-		/// Adds a style; a name the workbook holds already throws.
+		/// Adds a style and returns it, as Excel does; a name the workbook holds already throws.
 		/// </summary>
-		public bool Add(string name)
+		public Style Add(string name)
 		{
 			if (workbook.StyleList.Contains(name))
 				throw new ArgumentException("The style " + name + " exists already.");
 			workbook.StyleList.Add(name);
-			return true;
+			return new Style();
 		}
 
 		/// <summary>
@@ -83,5 +83,13 @@ namespace Excel
 			}
 			return true;
 		}
+	}
+
+	/// <summary>
+	/// Stands in for Excel's Style, which Styles.Add returns; the stand-in keeps styles by name
+	/// alone, so it has no members.
+	/// </summary>
+	public class Style
+	{
 	}
 }
