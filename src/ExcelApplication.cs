@@ -861,9 +861,11 @@ namespace JalvoRia.VBReport
                 return false;                
             }
 
-            return (bool)typeWorkbooks.InvokeMember("Close",
+            // Excel's Close returns nothing; a failure reaches the caller.
+            typeWorkbooks.InvokeMember("Close",
                                             BindingFlags.InvokeMethod,
                                             null, workbooks, null);
+            return true;
         }
 
 

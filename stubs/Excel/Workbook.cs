@@ -53,13 +53,12 @@ namespace Excel
 		}
 
 		/// <summary>
-		/// Closes every workbook without saving.
+		/// Closes every workbook without saving; like Excel's, it returns nothing.
 		/// </summary>
-		public bool Close()
+		public void Close()
 		{
 			workbooks.Clear();
 			application.ActiveWorkbook = null;
-			return true;
 		}
 
 		internal void Remove(Workbook workbook)
