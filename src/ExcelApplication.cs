@@ -1844,15 +1844,15 @@ namespace JalvoRia.VBReport
             Object objRel = ws.GetObject();
             Object[] oParam = new Object[1];
             oParam[0] = objRel;
-            Object bRet;
             try
             {
-                bRet = typeWorksheet.InvokeMember("Copy",
+                typeWorksheet.InvokeMember("Copy",
                                           BindingFlags.InvokeMethod, null,
                                           worksheet, oParam, null, null, strargNames);
             }
             catch { return false; }
-            return (bool)bRet;
+            // Excel's Copy returns nothing; getting here means it succeeded.
+            return true;
         }
 
 
@@ -1868,23 +1868,23 @@ namespace JalvoRia.VBReport
                 return false;
             }
             // Unlike Select and Delete, Paste does not catch exceptions from Excel.
-            Object bRet;
             if (range != null)
             {
                 // With a range, the paste goes to its destination object; with null, Paste is
                 // called without arguments.
                 Object[] oParam = { range.GetObject() };
-                bRet = typeWorksheet.InvokeMember("Paste",
+                typeWorksheet.InvokeMember("Paste",
                 BindingFlags.InvokeMethod,
                 null, worksheet, oParam);
             }
             else
             {
-                bRet = typeWorksheet.InvokeMember("Paste",
+                typeWorksheet.InvokeMember("Paste",
                     BindingFlags.InvokeMethod,
                     null, worksheet, null);
             }
-            return (bool)bRet;
+            // Excel's Paste returns nothing.
+            return true;
         }
 
 
@@ -1901,15 +1901,15 @@ namespace JalvoRia.VBReport
             }
             // Passed positionally as Excel's Replace argument.
             Object[] oParam = { replace };
-            Object bRet = false;
             try
             {
-                bRet = typeWorksheet.InvokeMember("Select",
+                typeWorksheet.InvokeMember("Select",
                     BindingFlags.InvokeMethod,
                     null, worksheet, oParam);
             }
             catch { return false; }
-            return (bool)bRet;
+            // Excel's Select returns nothing; getting here means it succeeded.
+            return true;
         }
 
 

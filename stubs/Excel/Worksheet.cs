@@ -139,18 +139,17 @@ namespace Excel
 			return true;
 		}
 
-		// Excel's Copy takes Before or After by name; a method of one parameter stands for each, and
-		// the two differ in the parameter's type only so that both can be declared.
-		public bool Copy(Worksheet Before)
+		// Excel's Copy takes Before or After by name and returns nothing; a method of one parameter
+		// stands for each, and the two differ in the parameter's type only so that both can be
+		// declared.
+		public void Copy(Worksheet Before)
 		{
 			CopyTo(Before, 0);
-			return true;
 		}
 
-		public bool Copy(object After)
+		public void Copy(object After)
 		{
 			CopyTo((Worksheet)After, 1);
-			return true;
 		}
 
 		/// <summary>
@@ -165,13 +164,13 @@ namespace Excel
 		}
 
 		/// <summary>
-		/// Makes this the active sheet, and its workbook the active one.
+		/// Makes this the active sheet, and its workbook the active one; like Excel's, it returns
+		/// nothing.
 		/// </summary>
-		public bool Select(bool replace)
+		public void Select(bool replace)
 		{
 			Workbook.ActiveSheet = this;
 			Workbook.Application.ActiveWorkbook = Workbook;
-			return true;
 		}
 
 		public bool PrintOut(int from, int to, int copies, bool preview, string printerName)
@@ -181,14 +180,14 @@ namespace Excel
 
 		/// <summary>
 		/// Adds the clipboard's shape under a new name, at the destination cell's top-left corner when
-		/// one is given; an empty clipboard throws.
+		/// one is given; an empty clipboard throws. Like Excel's, it returns nothing.
 		/// </summary>
-		public bool Paste()
+		public void Paste()
 		{
-			return Paste(null);
+			Paste(null);
 		}
 
-		public bool Paste(Range destination)
+		public void Paste(Range destination)
 		{
 			Shape clipboard = Workbook.Application.Clipboard;
 			if (clipboard == null)
@@ -201,7 +200,6 @@ namespace Excel
 				shape.Top = (float)destination.Top;
 			}
 			ShapeList.Add(shape);
-			return true;
 		}
 
 		public ReadOnlyCollection<ChartObject> ChartObjects()
