@@ -172,13 +172,8 @@ namespace JalvoRia.VBReport
 				if ((typeName == null) || (name == null))
 					return;
 				Object[] arguments = new Object[]{value};
-				// Any failure to set the reference is swallowed, so the caller cannot tell whether
-				// the name changed.
-				try
-				{
-					typeName.InvokeMember("RefersToR1C1", BindingFlags.PutDispProperty, null, name, arguments);
-				}
-				catch {}
+				// As with Value and NameValue, a reference the application rejects reaches the caller.
+				typeName.InvokeMember("RefersToR1C1", BindingFlags.PutDispProperty, null, name, arguments);
 			}
 		}
 
@@ -198,13 +193,9 @@ namespace JalvoRia.VBReport
 		{
 			if (typeName == null || name == null)
 				return;
-			// Failures are ignored, and the wrapper still holds its object afterwards; call
+			// A failure reaches the caller. The wrapper still holds its object afterwards; call
 			// Release as well.
-			try
-			{
-				typeName.InvokeMember("Delete", BindingFlags.InvokeMethod, null, name, null);
-			}
-			catch { }
+			typeName.InvokeMember("Delete", BindingFlags.InvokeMethod, null, name, null);
 		}
 
 	}
