@@ -200,11 +200,13 @@ namespace JalvoRia.VBReport
 				if ((typeChartObject == null) || (chartObject == null))
 					return new Point();
 
-				// The temporary cell object is not released here.
+				// The temporary cell object is released once its column and row are read.
 				Object cell = typeChartObject.InvokeMember("TopLeftCell", BindingFlags.GetProperty, null, chartObject, null);
 				Type typeCell = cell.GetType();
 				Object x = typeCell.InvokeMember("Column", BindingFlags.GetProperty, null, cell, null);
 				Object y = typeCell.InvokeMember("Row", BindingFlags.GetProperty, null, cell, null);
+				try { Marshal.ReleaseComObject(cell); }
+				catch { }	// Ignore error
 
 				return new Point((int)x - 1, (int)y - 1);
 			}
@@ -221,6 +223,8 @@ namespace JalvoRia.VBReport
 				Type typeCell = cell.GetType();
 				Object x = typeCell.InvokeMember("Column", BindingFlags.GetProperty, null, cell, null);
 				Object y = typeCell.InvokeMember("Row", BindingFlags.GetProperty, null, cell, null);
+				try { Marshal.ReleaseComObject(cell); }
+				catch { }	// Ignore error
 
 				return new Point((int)x - 1, (int)y - 1);
 			}

@@ -323,8 +323,15 @@ namespace JalvoRia.VBReport
                     {
                         return;
                     }
-                    wnd.Zoom = value;
-                    wnd.Release();
+                    // Released even when Excel rejects the zoom value.
+                    try
+                    {
+                        wnd.Zoom = value;
+                    }
+                    finally
+                    {
+                        wnd.Release();
+                    }
                     wnd = null;
                 }
                 catch { }
