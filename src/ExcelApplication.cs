@@ -160,7 +160,7 @@ namespace JalvoRia.VBReport
                     // Asks the live instance for its version on every read instead of trusting
                     // cached state. Any exception, including one from a null type or instance,
                     // turns into false.
-                    Object obj = excelApplication.InvokeMember("Version", BindingFlags.GetProperty, null, excelInstance, null);
+                    excelApplication.InvokeMember("Version", BindingFlags.GetProperty, null, excelInstance, null);
                 }
                 catch
                 {
@@ -556,7 +556,7 @@ namespace JalvoRia.VBReport
                 }
                 Object[] oParam = new Object[1];
                 oParam[0] = value;
-                Object obj = typeActiveWindow.InvokeMember("Zoom", BindingFlags.SetProperty,
+                typeActiveWindow.InvokeMember("Zoom", BindingFlags.SetProperty,
                     null, activeWindow, oParam);
 
             }
@@ -970,7 +970,7 @@ namespace JalvoRia.VBReport
         public Workbook(Type typeWorkbooks, Object workbooks, int index)
         {
             // The index is passed as is to Excel's Item, whose collection indexes start at 1.
-            Object[] oParam = { (index) };
+            Object[] oParam = { index };
             workbook = typeWorkbooks.InvokeMember("Item",
                                         BindingFlags.GetProperty,
                                         null, workbooks, oParam);
@@ -1198,11 +1198,11 @@ namespace JalvoRia.VBReport
             // The order must match Excel's PrintOut parameters: From, To, Copies, Preview,
             // ActivePrinter.
             Object[] oParam = new Object[5];
-            oParam[0] = (from);
-            oParam[1] = (to);
-            oParam[2] = (copies);
-            oParam[3] = (preview);
-            oParam[4] = (printerName);
+            oParam[0] = from;
+            oParam[1] = to;
+            oParam[2] = copies;
+            oParam[3] = preview;
+            oParam[4] = printerName;
             Object bRet;
             try
             {
@@ -1535,11 +1535,11 @@ namespace JalvoRia.VBReport
 
             // Same positional order as Excel's PrintOut: From, To, Copies, Preview, ActivePrinter.
             Object[] oParam = new Object[5];
-            oParam[0] = (from);
-            oParam[1] = (to);
-            oParam[2] = (copies);
-            oParam[3] = (preview);
-            oParam[4] = (printerName);
+            oParam[0] = from;
+            oParam[1] = to;
+            oParam[2] = copies;
+            oParam[3] = preview;
+            oParam[4] = printerName;
             Object bRet;
             try
             {
@@ -1616,8 +1616,8 @@ namespace JalvoRia.VBReport
         /// <param name="index">index of the worsheet in the sheets</param>
         public Worksheet(Type typeSheets, Object sheets, int index)
         {
-            Object[] oParam = { (index) };
-            worksheet = (Object)typeSheets.InvokeMember("Item", BindingFlags.GetProperty,
+            Object[] oParam = { index };
+            worksheet = typeSheets.InvokeMember("Item", BindingFlags.GetProperty,
                                                         null, sheets, oParam);
             // The Item result must be non-null, because GetType runs before the check.
             typeWorksheet = worksheet.GetType();
@@ -1937,11 +1937,11 @@ namespace JalvoRia.VBReport
             }
 
             Object[] oParam = new Object[5];
-            oParam[0] = (from);
-            oParam[1] = (to);
-            oParam[2] = (copies);
-            oParam[3] = (preview);
-            oParam[4] = (printerName);
+            oParam[0] = from;
+            oParam[1] = to;
+            oParam[2] = copies;
+            oParam[3] = preview;
+            oParam[4] = printerName;
             Object bRet;
             try
             {
