@@ -480,8 +480,7 @@ namespace JalvoRia.VBReport
 			name += ext;
 
 			// A base name without a folder (dir empty or null) keeps the name in the current folder.
-			string outFile = System.IO.Path.Combine(dir ?? "", name);
-			return outFile;
+			return System.IO.Path.Combine(dir ?? "", name);
 		}
 
 		private string GetDateTimeString(string format)

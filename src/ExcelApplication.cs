@@ -1484,9 +1484,8 @@ namespace JalvoRia.VBReport
             // parameter.
             string[] strargNames = { strBeforeAfter };
             // worksheet must be non-null.
-            Object objRel = worksheet.GetObject();
             Object[] oParam = new Object[1];
-            oParam[0] = objRel;
+            oParam[0] = worksheet.GetObject();
             try
             {
                 typeSheets.InvokeMember("Copy", BindingFlags.InvokeMethod, null, sheets, oParam, null, null, strargNames);
@@ -1848,9 +1847,8 @@ namespace JalvoRia.VBReport
             // reference sheet goes to Excel's Before or After parameter.
             string[] strargNames = { strBeforeAfter };
             // ws must be non-null.
-            Object objRel = ws.GetObject();
             Object[] oParam = new Object[1];
-            oParam[0] = objRel;
+            oParam[0] = ws.GetObject();
             try
             {
                 typeWorksheet.InvokeMember("Copy",
@@ -2163,9 +2161,8 @@ namespace JalvoRia.VBReport
             }
             // workbook must be non-null. Its underlying object is passed to Excel's Merge, so the
             // source workbook must not be released yet.
-            Object newWorkbook = workbook.GetObject();
             Object[] oParam = new Object[1];
-            oParam[0] = newWorkbook;
+            oParam[0] = workbook.GetObject();
             return (bool)typeStyles.InvokeMember("Merge", BindingFlags.InvokeMethod, null, styles, oParam);
         }
     }
