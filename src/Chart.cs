@@ -239,9 +239,9 @@ namespace JalvoRia.VBReport
 		private Object chart;
 		private ChartArea chartArea;
 
-		public Chart(Type typeChartObjects, Object chartObjects)
+		public Chart(Type typeChartObject, Object chartObject)
 		{
-			chart = typeChartObjects.InvokeMember("Chart", BindingFlags.GetProperty, null, chartObjects, null);
+			chart = typeChartObject.InvokeMember("Chart", BindingFlags.GetProperty, null, chartObject, null);
 			typeChart = chart.GetType();
 		}
 
@@ -336,9 +336,9 @@ namespace JalvoRia.VBReport
 		private Type typeChartArea;
 		private Object chartArea;
 
-		public ChartArea(Type typeChart, Object Chart)
+		public ChartArea(Type typeChart, Object chart)
 		{
-			chartArea = typeChart.InvokeMember("ChartArea", BindingFlags.GetProperty, null, Chart, null);
+			chartArea = typeChart.InvokeMember("ChartArea", BindingFlags.GetProperty, null, chart, null);
 			typeChartArea = chartArea.GetType();
 		}
 

@@ -530,23 +530,23 @@ namespace JalvoRia.VBReport
         {
             get
             {
-                double bRet = -1;
+                double ret = -1;
                 try
                 {
                     if ((typeActiveWindow == null) || (activeWindow == null))
                     {
-                        return bRet;
+                        return ret;
                     }
                     Object obj = typeActiveWindow.InvokeMember("Zoom", BindingFlags.GetProperty,
                         null, activeWindow, null);
                     if (obj == null)
                     {
-                        return bRet;
+                        return ret;
                     }
-                    bRet = (double)obj;
+                    ret = (double)obj;
                 }
                 catch { }
-                return bRet;
+                return ret;
             }
             set
             {

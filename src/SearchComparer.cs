@@ -13,10 +13,10 @@ namespace JalvoRia.VBReport
 		{
 			// The argument order is fixed: the first is the element and the second is the key,
 			// otherwise the cast throws.
-			String filename1 = ((SheetNameInfo)data1).sheetName.ToLower();
-			String filename2 = ((String)data2).ToLower();
+			String sheetName1 = ((SheetNameInfo)data1).sheetName.ToLower();
+			String sheetName2 = ((String)data2).ToLower();
 
-			return filename1.CompareTo(filename2);
+			return sheetName1.CompareTo(sheetName2);
 		}
 	}
 }

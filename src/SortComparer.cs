@@ -11,12 +11,12 @@ namespace JalvoRia.VBReport
 	{
 		public int Compare(Object data1, Object data2)
 		{
-			String filename1 = ((SheetNameInfo)data1).sheetName.ToLower();
+			String sheetName1 = ((SheetNameInfo)data1).sheetName.ToLower();
 			// ToLower uses the current culture, so sorting and searching must run under the same
 			// culture.
-			String filename2 = ((SheetNameInfo)data2).sheetName.ToLower();
+			String sheetName2 = ((SheetNameInfo)data2).sheetName.ToLower();
 
-			return filename1.CompareTo(filename2);
+			return sheetName1.CompareTo(sheetName2);
 		}
 	}
 }
