@@ -276,7 +276,7 @@ namespace JalvoRia.VBReport
 		/// </summary>
 		bool addNumber = true;
 		/// <summary>
-		/// The shown code only stores and returns this mode; GetFileName does not read it.
+		/// Only stored and returned; GetFileName does not read it.
 		/// </summary>
 		int formatFileNameMode = 0;
 

@@ -995,7 +995,7 @@ namespace JalvoRia.VBReport
         /// <summary>
         /// Initializes a new instance of the Workbook class
         /// </summary>
-        /// <param name="objWorkbook">System.Type of workbook</param>
+        /// <param name="objWorkbook">workbook object</param>
         public Workbook(Object objWorkbook)
         {
             workbook = objWorkbook;
@@ -1611,7 +1611,7 @@ namespace JalvoRia.VBReport
         /// Initializes a new instance of the Worksheet class
         /// </summary>
         /// <param name="typeSheets">System.Type of sheets</param>
-        /// <param name="sheets">worksheet object</param>
+        /// <param name="sheets">sheets collection</param>
         /// <param name="index">index of the worsheet in the sheets</param>
         public Worksheet(Type typeSheets, Object sheets, int index)
         {
@@ -1635,7 +1635,7 @@ namespace JalvoRia.VBReport
         /// Initializes a new instance of the Worksheet class
         /// </summary>
         /// <param name="typeSheets">System.Type of sheets</param>
-        /// <param name="sheets">worksheet</param>
+        /// <param name="sheets">sheets collection</param>
         /// <param name="sheetName">name of the worksheet in the sheets</param>
         public Worksheet(Type typeSheets, object sheets, string sheetName)
         {
@@ -2056,7 +2056,7 @@ namespace JalvoRia.VBReport
         /// <summary>
         /// Gets the underlying Excel worksheet object enabling to access the Excel object model directly
         /// </summary>
-        /// <returns>The underlying excel worksheet which represents this workbook</returns>      
+        /// <returns>The underlying excel worksheet which represents this worksheet</returns>      
         public Object GetObject()
         {
             return worksheet;
